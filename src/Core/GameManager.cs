@@ -149,7 +149,7 @@ namespace Core
                     float rCount = PlayerPrefs.GetFloat(RATEUS_COUNT, 0);
                     // Pre-increment stores the new value, e.g. 0 becomes 1.
                     PlayerPrefs.SetFloat(RATEUS_COUNT, ++rCount);
-                    Application.OpenURL("");
+                    Application.OpenURL("market://details?id=" + Application.identifier);
                 }
             }),true);
         }
@@ -226,7 +226,18 @@ namespace Core
             return true;
         }
 
+        /// <summary>
+        /// Offers the rate-us dialog on every third launch, until Rate Now has once been chosen.
+        /// </summary>
         void CheckRateUsCount() {
+            if (PlayerPrefs.GetFloat(RATEUS_COUNT, 0) > 0)
+            {
+                return;
+            }
+            if (PlayerPrefs.GetInt(KEY_RATEUS_COUNT, 0) % 3 == 0)
+            {
+                ShowRateUsDialog();
+            }
         }
         IEnumerator LoadNextScreenAsynchronously(int screenNo)
         {

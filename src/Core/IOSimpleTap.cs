@@ -76,6 +76,19 @@ namespace Core {
 			else return null;
 		}
 
+		/// <summary>
+		/// What is dropped on it lies on it, as one of its children, until it is picked up.
+		/// </summary>
+		public override bool OnHandleInteractee(IObject interactee) {
+			interactee.SetParent(this);
+			children.Add(interactee);
+			return true;
+		}
+
+		public override void OnChildRemoved(IEntity child) {
+			children.Remove(child as IObject);
+		}
+
 		public override bool OnTap(Vector2 worldPos, int pointerId) {
 			foreach (var item in children) {
 				if (item.IsOverlapPoint(worldPos)) {

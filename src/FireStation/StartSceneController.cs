@@ -18,6 +18,7 @@ namespace FireStation
         private void Start()
         {
             GetComponent<AudioSource>().Play();
+            StartCoroutine(FPS());
             // The more-apps thumbnail needs some network to be reachable. Reachability does not
             // prove real internet access.
             if (IsInternetOn())

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using BrivaRex.Ads;
 using System.Collections;
 
 namespace BrivaRex.UI.RateUs

@@ -1,0 +1,9 @@
+namespace BrivaRex
+{
+	public class AssetManager
+	{
+		public AssetManager (string uri)
+		{
+		}
+	}
+}

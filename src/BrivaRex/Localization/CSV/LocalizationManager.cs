@@ -1,0 +1,6 @@
+namespace BrivaRex.Localization.CSV
+{
+	public class LocalizationManager
+	{
+	}
+}

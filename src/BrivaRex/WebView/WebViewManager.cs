@@ -1,0 +1,6 @@
+namespace BrivaRex.WebView
+{
+	public class WebViewManager
+	{
+	}
+}
