@@ -51,7 +51,7 @@ namespace UnityEngine
 			foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform)))
 				CopyFields(pair.Key, pair.Value, map);
 			Player.building = building;
-			if (!building && copy.activeInHierarchy)
+			if (copy.activeInHierarchy)
 				Player.Activate(copy);
 			return (T)map[original];
 		}
@@ -143,7 +143,7 @@ namespace UnityEngine
 		{
 			bool was = activeInHierarchy;
 			activeSelfValue = value;
-			if (!was && activeInHierarchy && !Player.building)
+			if (!was && activeInHierarchy)
 				Player.Activate(this);
 		}
 
@@ -164,7 +164,7 @@ namespace UnityEngine
 				foreach (Type needed in r.types.Where(n => GetComponent(n) == null))
 					AddComponent(needed);
 			Component c = Attach((Component)Activator.CreateInstance(type, true));
-			if (!Player.building && !asset && activeInHierarchy)
+			if (activeInHierarchy)
 				Player.Activate(this);
 			return c;
 		}

@@ -172,7 +172,7 @@ namespace UnityEngine
 
 	public static class GUI
 	{
-		public static void Label(Rect position, string text, GUIStyle style) { Player.labels.Add(text); }
+		public static void Label(Rect position, string text, GUIStyle style) { if (!string.IsNullOrEmpty(text)) Player.labels.Add(text); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]

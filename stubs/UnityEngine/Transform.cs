@@ -54,7 +54,7 @@ namespace UnityEngine
 				Vector3 ps = p ? p.lossyScale : Vector3.one;
 				localScale = new Vector3(scale.x / ps.x, scale.y / ps.y, scale.z / ps.z);
 			}
-			if (!wasActive && gameObject.activeInHierarchy && !Player.building)
+			if (!wasActive && gameObject.activeInHierarchy)
 				Player.Activate(gameObject);
 		}
 
