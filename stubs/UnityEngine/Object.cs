@@ -104,9 +104,8 @@ namespace UnityEngine
 				value = map.TryGetValue(o, out Object mapped) ? mapped : o;
 			else if (value is UnityEvent e)
 				value = e.Remapped(map);
-			else if (value is IList list && value.GetType().IsGenericType || value is Array)
+			else if (value is IList source && (value is Array || value.GetType().IsGenericType))
 			{
-				IList source = (IList)value;
 				IList copy = value is Array a ? Array.CreateInstance(a.GetType().GetElementType(), a.Length) : (IList)Activator.CreateInstance(value.GetType());
 				for (int i = 0; i < source.Count; i++)
 				{
