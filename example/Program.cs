@@ -20,6 +20,7 @@ namespace Example
 				Commands.Run(line);
 				Print();
 			}
+			Player.Close();
 		}
 
 		static void Print()

@@ -32,6 +32,7 @@ public class CharacterTests : GameTest
 		Drag("-1 -3.2", "-7.2 -2");
 		IObject hat = Get<IObject>("Room1/Sam/Left/Holding State/Slot/Hat");
 		Assert.Equal(Vector3.zero, hat.LocalPosition);
+		Assert.Equal(-7.2f, hat.Position.x, 3);
 		Assert.True(puppet.leftHandHolding.activeSelf && !puppet.leftHand.activeSelf);
 		Assert.True(Said("put(Entity, L_Hand)") && Said("logEvent(Placed_On_Character"));
 		Drag("0 -3.2", "-7.2 -2");

@@ -43,6 +43,18 @@ public class PluginTests : GameTest
 	}
 
 	[Fact]
+	public void OfflineTheManagerFirstMadeInTheMainSceneLoadsThePrefab()
+	{
+		Player.Reset();
+		Application.internetReachability = NetworkReachability.NotReachable;
+		Scenes.Start();
+		Run("click Play");
+		Drag("-6 -2", "-3 -2.5");
+		Assert.True(Said("logEvent(Character_Selected") && !Said("exception"));
+		Assert.Equal("PluginResources(Clone)", PluginManager.Instance.Resources.name);
+	}
+
+	[Fact]
 	public void PlayerInfoKeepsTheFirstAndLastLaunchAcrossRuns()
 	{
 		string dir = Directory.CreateTempSubdirectory().FullName, prefsFile = Path.Combine(dir, "PlayerPrefs.json");

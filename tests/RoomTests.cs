@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using Core;
 using Core.Enitites;
@@ -146,19 +147,24 @@ public class RoomTests : GameTest
 	[Fact]
 	public void SwitchEndsTheTransitionThenTheOtherRoomTakesThePointerAndItsParcels()
 	{
-		Run("click ToRoom2", "wait 1");
+		Drag("-1 -3.2", "-7.2 -2");
+		Run("click SendHat", "click ToRoom2", "wait 1");
 		Assert.Equal("end", Get<Animator>("Transition").lastTrigger);
 		Assert.True(Obj("Room1").activeSelf);
 		Run("wait 0.6");
 		Assert.True(Said("put(Scene, Room2)") && Obj("Room2").activeSelf && !Obj("Room1").activeSelf);
-		Run("tap 6 -2");
-		Assert.Equal("isClicked", Get<Animator>("Room2/Truck").lastTrigger);
-		IObject mop = Get<IObject>("Room2/Mop");
-		Get<IOSceneSwitch>("Room2/Switch").SendParcel(mop);
+		IObject hat = Get<IObject>("Room2/Hat");
+		Assert.InRange(hat.Position.x, -2, 0);
+		Assert.InRange(hat.Position.y, -5, -1);
+		// Beside the mop and the wrench, which may stand in front.
+		Drag(string.Format(CultureInfo.InvariantCulture, "{0} {1}", hat.Position.x + 0.3f, hat.Position.y), "3 2");
+		Assert.Equal(2, hat.Position.y, 3);
+		Run("click ToRoom2");
+		Assert.False(Said("trigger"));
 		Run("click ToRoom1", "wait 1.6");
-		Assert.Equal(Obj("Room1").transform, mop.transform.parent);
-		Assert.InRange(mop.Position.x, -2, 0);
-		Assert.InRange(mop.Position.y, -5, -1);
+		Assert.True(Obj("Room1/Sam/Left/Empty State").activeSelf);
+		Drag("0 -3.2", "-7.2 -2");
+		Assert.True(Get<IObject>("Room1/Sam/Left/Holding State/Slot/Spectacles"));
 	}
 
 	[Fact]
@@ -189,6 +195,8 @@ public class RoomTests : GameTest
 		Drag("-1 3", "-1 1");
 		Assert.Equal("anim0", Get<Animator>("Room1/Radio").lastPlayed);
 		Run("tap -1 1");
+		Assert.Equal("anim1", Get<Animator>("Room1/Radio").lastPlayed);
+		Run("down -1 1", "move 3 1", "move -1 1", "up -1 1");
 		Assert.Equal("anim1", Get<Animator>("Room1/Radio").lastPlayed);
 	}
 }

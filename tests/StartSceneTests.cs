@@ -58,6 +58,7 @@ public class StartSceneTests : GameTest
 	[Fact]
 	public void EveryThirdLaunchOffersRatingUntilRateNowOpensTheStorePage()
 	{
+		Run("click Play", "key escape", "click Start", "click Home");
 		Assert.Equal(1, PlayerPrefs.GetInt("RATE_US_COUNT"));
 		Relaunch();
 		Relaunch();
@@ -74,8 +75,10 @@ public class StartSceneTests : GameTest
 		Assert.Null(Object.FindObjectOfType<BrivaRex.UI.RateUs.RateUsDialog>());
 	}
 
+	// A new run reads only what the last one wrote on closing.
 	static void Relaunch()
 	{
+		Player.Close();
 		Player.Reset();
 		Scenes.Start();
 	}

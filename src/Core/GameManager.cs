@@ -39,8 +39,6 @@ namespace Core
 
         void Awake()
         {
-            // Runs before the duplicate check, so every copy's Awake adds to the count.
-            RateUsCounter();//Keeps track time of rateus
             if (IsInternetOn() && moreAppsCanvas)
             {
 				BrivaRex.PluginManager.Instance.moreAppsThumb.DisplayMoreAppsThumb(moreAppsCanvas);
@@ -68,6 +66,8 @@ namespace Core
             singleton = this;
             ShowBackButton(false);
             DontDestroyOnLoad(gameObject);
+            // Only the first copy counts, so a launch is counted once.
+            RateUsCounter();//Keeps track time of rateus
             CheckRateUsCount();
         }
 

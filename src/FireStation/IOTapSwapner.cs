@@ -19,7 +19,7 @@ namespace FireStation
         {
             IOSwapnObj swap = Instantiate(swapnObj, Vector3.zero, Quaternion.identity, transform).GetComponent<IOSwapnObj>();
             swap.transform.parent = transform;
-            swap.transform.localPosition = transform.localPosition;
+            swap.transform.localPosition = Vector3.zero;
             swap.SetISystem();
             swap.OnReleased();
             return swap.OnPointerDown(worldPos, pointerId);

@@ -117,7 +117,11 @@ namespace UnityEngine
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
 		public void Play(string stateName) { lastPlayed = stateName; }
-		public void SetTrigger(string trigger) { lastTrigger = trigger; }
+		public void SetTrigger(string trigger)
+		{
+			lastTrigger = trigger;
+			Player.output.Add("trigger " + trigger + " on " + name);
+		}
 		public void SetBool(string parameter, bool value) { bools[parameter] = value; }
 		public bool GetBool(string parameter) { return bools.TryGetValue(parameter, out bool value) && value; }
 

@@ -224,9 +224,14 @@ namespace UnityEngine
 	{
 		[NonSerialized] internal bool awoken, started;
 
-		// Runs the routine at once up to its first yield, as Unity does.
+		// Runs the routine at once up to its first yield, as Unity does; an inactive object starts none.
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
+			if (!gameObject.activeInHierarchy)
+			{
+				Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
+				return null;
+			}
 			var c = new Coroutine(this, routine);
 			Player.coroutines.Add(c);
 			c.Resume();

@@ -76,20 +76,21 @@ namespace UnityEngine
 		{
 			Player.quit = true;
 			Player.output.Add("quit");
+			Player.Close();
 		}
 	}
 
 	// Kept in PlayerPrefs.json in the working folder; ints, floats and strings apart, as in Unity.
 	public static class PlayerPrefs
 	{
-		class Store
+		internal class Store
 		{
 			public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
 			public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
 			public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
 		}
 
-		static Store store;
+		internal static Store store;
 		static string path { get { return Path.Combine(Environment.CurrentDirectory, "PlayerPrefs.json"); } }
 		static Store prefs { get { return store = store ?? (File.Exists(path) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(path)) : new Store()); } }
 
@@ -103,11 +104,13 @@ namespace UnityEngine
 		public static void Save() { File.WriteAllText(path, JsonSerializer.Serialize(prefs)); }
 	}
 
-	// Loads from the Resources folder beside the program, by path without the file's ending; null when absent.
+	// Loads the host's prefabs, else from the Resources folder beside the program, by path without the file's ending; null when absent.
 	public static class Resources
 	{
 		public static T Load<T>(string path) where T : Object
 		{
+			if (Player.resources.TryGetValue(path, out Object prefab))
+				return prefab as T;
 			string folder = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path));
 			string file = Directory.Exists(folder) ? Directory.GetFiles(folder, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
 			if (file == null)

@@ -17,6 +17,8 @@ namespace UnityEngine
 		public static readonly List<string> output = new List<string>();
 		public static readonly List<string> labels = new List<string>();
 		public static readonly List<AndroidCall> androidCalls = new List<AndroidCall>();
+		// The prefabs that Resources.Load serves, by their path in a Resources folder.
+		public static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
 		public static bool quit;
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -196,9 +198,13 @@ namespace UnityEngine
 
 		public static void PressKey(KeyCode key) { Input.keysDown.Add(key); }
 
-		// Ends every object, kept ones too, for a fresh start in the same process.
+		// The player closes: the preferences are written, as Unity does then.
+		public static void Close() { PlayerPrefs.Save(); }
+
+		// Ends every object, kept ones too, for a fresh start in the same process; the preferences are read again.
 		public static void Reset()
 		{
+			PlayerPrefs.store = null;
 			foreach (GameObject g in objects.ToArray())
 				DestroyNow(g);
 			destroyQueue.Clear();

@@ -42,7 +42,7 @@ namespace Core.Enitites
 
 			// Runs after the target scene is set active.
 			foreach (IObject p in parcels) {
-				p.transform.SetParent (targetScene.transform);
+				p.SetParent (null, targetScene.transform);
 
 				// Only x and y of the spawn point are kept.
 				Vector2 placeAt = spawnPoint.position;

@@ -14,7 +14,7 @@ namespace Core.Systems
 	public class InteractiveSystem : MonoBehaviour
 	{
 		/// <summary>
-		/// How far, in world units, a press may end from where it began and still be a tap.
+		/// How far, in world units, a press may go from where it began and still be a tap.
 		/// </summary>
 		public const float TAP_DISTANCE = 0.2f;
 
@@ -75,6 +75,9 @@ namespace Core.Systems
 
 		void OnPointerDrag(Pointer pointer)
 		{
+			Vector2 start;
+			if (pressedAt.TryGetValue(pointer.id, out start) && Vector2.Distance(start, pointer.position) > TAP_DISTANCE)
+				pressedAt.Remove(pointer.id);
 			IObject obj;
 			if (!dragging.TryGetValue(pointer.id, out obj))
 				return;
@@ -86,7 +89,7 @@ namespace Core.Systems
 		}
 
 		/// <summary>
-		/// Ends the drag; a press released where it began is a tap too.
+		/// Ends the drag; a press that never went from where it began is a tap too.
 		/// </summary>
 		void OnPointerUp(Pointer pointer)
 		{

@@ -3,8 +3,8 @@ using BrivaRex;
 
 namespace Core.Enitites.Character {
 	/// <summary>
-	/// The character's sprites: the hands, empty or holding, and the mouth, open or closed. A hand
-	/// stands aside from its resting place by its offset, in pixels.
+	/// The character's sprites: the hands, empty or holding, and the mouth, open or closed. An empty
+	/// hand stands aside from where the scene put it by its offset, in pixels.
 	/// </summary>
 	public class Puppet : MonoBehaviour {
 		public GameObject leftHand;
@@ -17,9 +17,17 @@ namespace Core.Enitites.Character {
 		[HideInInspector] public float leftHandOffset;
 		[HideInInspector] public float rightHandOffset;
 
+		Vector3 leftHandPlace;
+		Vector3 rightHandPlace;
+
+		void Awake() {
+			leftHandPlace = leftHand.transform.localPosition;
+			rightHandPlace = rightHand.transform.localPosition;
+		}
+
 		void LateUpdate() {
-			leftHand.transform.localPosition = leftHandHolding.transform.localPosition = Vector3.right * (leftHandOffset / Constants.PPU);
-			rightHand.transform.localPosition = rightHandHolding.transform.localPosition = Vector3.right * (rightHandOffset / Constants.PPU);
+			leftHand.transform.localPosition = leftHandPlace + Vector3.right * (leftHandOffset / Constants.PPU);
+			rightHand.transform.localPosition = rightHandPlace + Vector3.right * (rightHandOffset / Constants.PPU);
 		}
 
 		public void OpenMouth(bool open) {
