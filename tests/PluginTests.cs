@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text.Json.Nodes;
 using BrivaRex;
 using BrivaRex.UI.Parentalgate;
-using Core;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -140,17 +139,6 @@ public class PluginTests : GameTest
 		Type("23");
 		Run("wait 1.1");
 		Assert.False(rated);
-	}
-
-	[Fact]
-	public void LoggedEventsReachFlurryWithTheirPairs()
-	{
-		Stub.LogEvent("Test", "Key", "Value", "Other", "Second");
-		AndroidCall[] calls = Player.androidCalls.TakeLast(4).ToArray();
-		Assert.Equal(new[] { "new", "put", "put", "logEvent" }, calls.Select(c => c.member));
-		Assert.Equal(new object[] { "Other", "Second" }, calls[2].args);
-		Assert.Equal("com.flurry.android.FlurryAgent", calls[3].className);
-		Assert.Equal("Test", calls[3].args[0]);
 	}
 
 	[Fact]

@@ -16,7 +16,7 @@ namespace Core.Systems
 		/// <summary>
 		/// How far, in world units, a press may go from where it began and still be a tap.
 		/// </summary>
-		public const float TAP_DISTANCE = 0.2f;
+		const float TAP_DISTANCE = 0.2f;
 
 		readonly List<IEntity> entities = new List<IEntity>();
 		readonly Dictionary<int, IObject> dragging = new Dictionary<int, IObject>();
