@@ -43,6 +43,7 @@ public class RoomTests : GameTest
 	[Fact]
 	public void DoorOpensAndClosesAndLeavesATapOnWhatLiesOnItToThatObject()
 	{
+		Assert.True(Get<IODoor>("Room1/Cupboard").onReleaseFilter.IsMatch(ID.SIMPLE));
 		Run("tap 1.5 1.5");
 		Assert.True(Obj("Room1/Cupboard/Open").activeSelf && Said("sound door open"));
 		Drag("-1 -3.2", "1.5 1.5");

@@ -12,8 +12,8 @@ namespace Core {
 		}
 
 		public override void Init() {
-			base.Init();
 			isStatic = true;
+			base.Init();
 			// Exactly two States are expected: index 0 is closed and index 1 is open. Any other
 			// count only logs an error.
 			if (States.Length == 2) {
