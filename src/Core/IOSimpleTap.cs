@@ -35,12 +35,10 @@ namespace Core {
 
 		}
 		public override void Init() {
-			// Static objects accept only interactor 8 on release. Others accept 3, 5, 7 and 101,
-			// which is the IEHand id.
 			if (isStatic) {
-				onReleaseFilter.AddInteractors(new int[] { 8 });
+				onReleaseFilter.AddInteractors(ID.SIMPLE);
 			} else {
-				onReleaseFilter.AddInteractors(new int[] { 3, 5, 7, 101});
+				onReleaseFilter.AddInteractors(ID.GROUND, ID.WALL, ID.GROUNDSURFACE, ID.CHARACTER_HAND);
 			}
 
 			animator = GetComponent<Animator>();

@@ -1,3 +1,4 @@
+using Core;
 using Core.Enitites;
 using Core.Enitites.Character;
 using UnityEngine;
@@ -16,9 +17,9 @@ namespace FireStation
         public override void Init()
         {
             base.Init();
-            id = 24;
-            // The water tap (26) fills it and the mouth (104) drinks it.
-            onReleaseFilter.AddInteractors(26, 104);
+            id = ID.GLASS;
+            // The water tap (26) fills it and the mouth drinks it.
+            onReleaseFilter.AddInteractors(26, ID.CHARACTER_MOUTH);
             liquid.gameObject.SetActive(false);
         }
 

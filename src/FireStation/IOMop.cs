@@ -1,4 +1,5 @@
 using UnityEngine;
+using Core;
 using Core.Enitites;
 using Library;
 
@@ -22,11 +23,11 @@ namespace FireStation
 			origPos = LocalPosition;
 
 			id = 29;
-			onReleaseFilter.AddInteractors(new int[] { 3, 5, 7, 101 });
+			onReleaseFilter.AddInteractors(ID.GROUND, ID.WALL, ID.GROUNDSURFACE, ID.CHARACTER_HAND);
 			origParent = transform.parent;
 
 			if (isDustBin) {
-				onReleaseFilter.AddInteractors(new int[] { 20 });
+				onReleaseFilter.AddInteractors(ID.DUSTBIN);
 			}
 		}
 

@@ -1,3 +1,4 @@
+using Core;
 using Core.Enitites;
 using UnityEngine;
 
@@ -21,8 +22,7 @@ namespace FireStation
             height = Height;
             origPos = LocalPosition;
             origParent = transform.parent;
-            // Dust bins also accept interactor id 20 on release.
-            if (isDustBin) onReleaseFilter.AddInteractors(20);
+            if (isDustBin) onReleaseFilter.AddInteractors(ID.DUSTBIN);
         }
         protected override void OnSelected()
         {

@@ -1,3 +1,4 @@
+using Core;
 using Core.Enitites;
 using UnityEngine;
 
@@ -9,7 +10,7 @@ namespace FireStation
         {
             base.Init();
             id = 13;
-            onReleaseFilter.AddInteractors(20);
+            onReleaseFilter.AddInteractors(ID.DUSTBIN);
         }
         /// <summary>
         /// Spawned copies are destroyed when trashed, never regenerated.

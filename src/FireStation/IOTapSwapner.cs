@@ -1,3 +1,4 @@
+using Core;
 using Core.Enitites;
 using UnityEngine;
 
@@ -8,8 +9,8 @@ namespace FireStation
         public GameObject swapnObj;
         public override void Init()
         {
-            id = 8;
-            onReleaseFilter.AddInteractors(3, 9, 5, 7, 101);
+            id = ID.SIMPLE;
+            onReleaseFilter.AddInteractors(ID.GROUND, ID.CHAIR, ID.WALL, ID.GROUNDSURFACE, ID.CHARACTER_HAND);
         }
         /// <summary>
         /// A press hands out a fresh IOSwapnObj under this spawner and passes the pointer on, so

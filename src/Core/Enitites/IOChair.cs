@@ -19,9 +19,8 @@ namespace Core.Enitites
 
 		public override void Init()
 		{
-			id = 9;
-			// Release filter takes ids 3 and 5.
-			onReleaseFilter.AddInteractors(3, 5);
+			id = ID.CHAIR;
+			onReleaseFilter.AddInteractors(ID.GROUND, ID.WALL);
 
 			if (!releasedClip)
 				releasedClip = Resources.Load<AudioClip>("Audio/drop");
@@ -33,8 +32,7 @@ namespace Core.Enitites
 			// Any direct child with an IObject counts as the occupant, so a second drop is refused
 			// and the caller gets false.
 			if(IsOccupied())return false;
-			// With characterOnly set, only id 100 may sit.
-			if(characterOnly && (interactee.id != 100)) return false;
+			if(characterOnly && (interactee.id != ID.CHARACTER)) return false;
 
 			Vector3 restOnWorld = transform.TransformPoint(restPoint);
 			interactee.SetParent(this);

@@ -4,7 +4,7 @@ using Core.Systems;
 namespace Core.Enitites
 {
 	/// <summary>
-	/// Bin that cannot be dragged; the lid (id 21) closes it, and other objects dropped while open
+	/// Bin that cannot be dragged; the lid closes it, and other objects dropped while open
 	/// are trashed.
 	/// </summary>
 	public class IODustbin : IOSimple
@@ -20,8 +20,8 @@ namespace Core.Enitites
 		{
 			base.Init ();
 
-			id = 20;
-			onReleaseFilter.AddInteractors (21);
+			id = ID.DUSTBIN;
+			onReleaseFilter.AddInteractors (ID.DUSTBIN_TOP);
 
 			trashClip = Resources.Load<AudioClip>("Audio/trash");
 		}
@@ -35,7 +35,7 @@ namespace Core.Enitites
 
 			// baseLine is local; its world height is where the lid's bottom is set.
 			Vector3 restOnWorld = transform.TransformPoint(baseLine);
-			if (interactee.id == 21) {
+			if (interactee.id == ID.DUSTBIN_TOP) {
 				interactee.SetParent (this);
 				Vector3 localPoint = transform.InverseTransformPoint (interactee.PositionAfterSettingBottom(restOnWorld.y));
 				localPoint.x = baseLine.x;

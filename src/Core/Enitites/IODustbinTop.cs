@@ -8,8 +8,8 @@ namespace Core.Enitites
 		public override void Init()
 		{
 			base.Init ();
-			id = 21;
-			onReleaseFilter.AddInteractors (20);
+			id = ID.DUSTBIN_TOP;
+			onReleaseFilter.AddInteractors (ID.DUSTBIN);
 		}
 
 
@@ -18,7 +18,7 @@ namespace Core.Enitites
 		{
 			// Checked before the base call, while Parent is still the bin, so lifting the lid
 			// reopens it.
-			if (Parent && Parent.id == 20) {
+			if (Parent && Parent.id == ID.DUSTBIN) {
 				IODustbin dustbin = (IODustbin)Parent;
 				dustbin.isClosed = false;
 			}

@@ -10,8 +10,7 @@ namespace Core.Enitites
 		public override void Init()
 		{
 			base.Init ();
-			// Also accepts the mouth (id 104), on top of IOSimple's filter.
-			onReleaseFilter.AddInteractors (104);
+			onReleaseFilter.AddInteractors (ID.CHARACTER_MOUTH);
 		}
 
 
@@ -28,7 +27,7 @@ namespace Core.Enitites
 		{
 			switch (interactor.id) {
 
-			case 104:
+			case ID.CHARACTER_MOUTH:
 				
 				IEMouth mouth = interactor as IEMouth;
 				// The mouth is told first; base handling still runs, so a hand hover works as for

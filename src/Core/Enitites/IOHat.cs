@@ -5,9 +5,8 @@ namespace Core.Enitites {
 
 		public override void Init() {
             base.Init();
-			// Hats are released onto interactor 102, the id IEHead takes.
-			id = 10;
-			onReleaseFilter.AddInteractors(new int[]{ 102 });
+			id = ID.HAT;
+			onReleaseFilter.AddInteractors(ID.CHARACTER_HEAD);
 		}
 	}
 }

@@ -7,18 +7,17 @@ namespace Core.Enitites
     public class IOSimple : IObject
     {
         public override void Init() {
-            id = 8;
+            id = ID.SIMPLE;
 
-			// Simple objects may be released onto ids 3, 9, 5, 7 and 101.
-			onReleaseFilter.AddInteractors (3, 9, 5, 7, 101);
+			onReleaseFilter.AddInteractors (ID.GROUND, ID.CHAIR, ID.WALL, ID.GROUNDSURFACE, ID.CHARACTER_HAND);
         }
 
 		public override bool OnHover(IEntity interactor) {
 			switch (interactor.id)
 			{
-			case 101:
+			case ID.CHARACTER_HAND:
 				IEHand hand = interactor as IEHand;
-				// Only the hand (101) reacts; every other hover returns false.
+				// Only the hand reacts; every other hover returns false.
 				return hand.OnNearbyInteractee(this);
 			}
 

@@ -5,9 +5,8 @@ namespace Core.Enitites {
 		
 		public override void Init() {
             base.Init();
-			id = 11;
-			// Glasses are released onto interactor 103, the id IEEyes takes.
-			onReleaseFilter.AddInteractors(new int[]{ 103 });
+			id = ID.SPECTACLE;
+			onReleaseFilter.AddInteractors(ID.CHARACTER_EYES);
 		}
 	}
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace Core.Enitites.Character {
     /// <summary>
-    /// Eye slot, id 103, that holds glasses at spectRestPoint, an offset from the eyes.
+    /// Eye slot that holds glasses at spectRestPoint, an offset from the eyes.
     /// </summary>
     public class IEEyes : IEntity {
         public Vector3 spectRestPoint;
@@ -11,7 +11,7 @@ namespace Core.Enitites.Character {
         public IEEyes() { }
 
         public override void Init() {
-            id = 103;
+            id = ID.CHARACTER_EYES;
         }
 
         public override void OnChildAttached(IEntity child) {

@@ -30,7 +30,7 @@ namespace Core.Enitites.Character {
 		}
 
 		public override void Init() {
-			id = 101;
+			id = ID.CHARACTER_HAND;
 			idleHand = transform.Find("Empty State").gameObject;
 			holdingHand = transform.Find("Holding State").gameObject;
 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace Core.Enitites.Character {
 	/// <summary>
-	/// Head slot, id 102, where hats rest at hatRestPoint.
+	/// Head slot where hats rest at hatRestPoint.
 	/// </summary>
 	public class IEHead : IEntity {
 
@@ -13,7 +13,7 @@ namespace Core.Enitites.Character {
 		}
 
 		public override void Init() {
-			id = 102;
+			id = ID.CHARACTER_HEAD;
 		}
 
 		public override void OnChildAttached(IEntity child) {

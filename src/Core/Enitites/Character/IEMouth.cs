@@ -20,7 +20,7 @@ namespace Core.Enitites.Character {
 		}
 
 		public override void Init() {
-			id = 104;
+			id = ID.CHARACTER_MOUTH;
 			eatingClip = Resources.Load<AudioClip>("Audio/eating");
 			drinkingClip = Resources.Load<AudioClip>("Audio/drinking");
 			
@@ -71,8 +71,8 @@ namespace Core.Enitites.Character {
 		}
 
 		public void OnDrinkableHover(IObject entity) {
-			// Only drinkables with id 24 open the mouth.
-			if(entity.id == 24) {
+			// Only glasses open the mouth.
+			if(entity.id == ID.GLASS) {
 				counter = 0;
 				puppet.OpenMouth(true);
 			}

@@ -35,16 +35,16 @@ namespace Core.Enitites.Character {
 			if (!releasedClip) {
 				releasedClip = Resources.Load<AudioClip>("Audio/character drop");
 			}
-			id = 100;
+			id = ID.CHARACTER;
 			InitBodyParts();
 			stateManager = GetComponent<StateManager>();
 			childrenIE = new SortedDictionary<int, IEntity>();
 			onReleaseFilter.AddInteractors(new int[] {
-				3,
-				5,
-				6,
-				9,
-				25,
+				ID.GROUND,
+				ID.WALL,
+				ID.PALETTE,
+				ID.CHAIR,
+				ID.COUNTER_SURFACE,
 				17
 			});
 			// InitBodyParts must run before this, because CopyStateFrom toggles the sit and stand
@@ -107,13 +107,12 @@ namespace Core.Enitites.Character {
 		}
 
 		public override bool OnHandleInteractor(IEntity intercator) {
-			// While parented to an object with id 6, the character accepts no interactor.
-			if (Parent && Parent.id == 6)
+			// While on a palette, the character accepts no interactor.
+			if (Parent && Parent.id == ID.PALETTE)
 				return false;
 			if (base.OnHandleInteractor(intercator)) {
 				switch (intercator.id) {
-					// Interactor 9 seats the character.
-					case 9: {
+					case ID.CHAIR: {
 						stateManager.SetState(STATE_SIT);
 						break;
 					}
