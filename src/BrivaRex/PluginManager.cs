@@ -29,8 +29,7 @@ namespace BrivaRex {
 			get {
 				// AddComponent runs Awake immediately, which sets _instance before it is returned.
 				if (_instance == null) {
-					GameObject haggle = new GameObject("BrivaRex");
-					haggle.AddComponent<PluginManager>();
+					new GameObject("BrivaRex").AddComponent<PluginManager>();
 				}
 				return _instance;				
 			}

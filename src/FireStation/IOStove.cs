@@ -73,11 +73,11 @@ namespace FireStation
         {
             Gizmos.color = Color.red;
             // Editor-only line across the full width at baseLine.
-            Vector3 right = new Vector3(-Width * .5f + baseLine.x, baseLine.y, baseLine.z);
-            Vector3 left = new Vector3(Width * .5f + baseLine.x, baseLine.y, baseLine.z);
-            right = transform.TransformPoint(right);
+            Vector3 left = new Vector3(-Width * .5f + baseLine.x, baseLine.y, baseLine.z);
+            Vector3 right = new Vector3(Width * .5f + baseLine.x, baseLine.y, baseLine.z);
             left = transform.TransformPoint(left);
-            Gizmos.DrawLine(right, left);
+            right = transform.TransformPoint(right);
+            Gizmos.DrawLine(left, right);
         }
     }
 }

@@ -53,7 +53,7 @@ namespace Core.Enitites
 
 				p.Position = placeAt;
 				// Every IEntity in the parcel's hierarchy rebinds, not just the root.
-				SetISystemRecursisvely (p);
+				SetISystemRecursively (p);
 				p.OnReleased ();
 			}
 			parcels.Clear ();
@@ -74,7 +74,7 @@ namespace Core.Enitites
 		}
 
 
-		void SetISystemRecursisvely(IEntity iEntity)
+		void SetISystemRecursively(IEntity iEntity)
 		{
 			IEntity[] entities = iEntity.GetComponentsInChildren<IEntity> ();
 

@@ -95,22 +95,19 @@ namespace BrivaRex.UI.RateUs
 			return (a * Mathf.Pow (2, -10 * value) * Mathf.Sin ((value * d - s) * (2 * Mathf.PI) / p) + end + start);
 		}
 
-		private void SearchGameObject (Transform transForm)
+		private void SearchGameObject (Transform parent)
 		{
-			foreach (Transform child in transForm) {
+			foreach (Transform child in parent) {
 				// Recursing first lets names match at any depth.
 				SearchGameObject (child);
 				if (child.name.Equals ("Background")) {
-					var _child = child.GetComponent<Image> ();
-					_child.sprite = FetchSprite (bg);
+					child.GetComponent<Image> ().sprite = FetchSprite (bg);
 				}
 				if (child.name.Equals ("Ok")) {
-					var _child = child.GetComponent<Image> ();
-					_child.sprite = FetchSprite (okBtn);
+					child.GetComponent<Image> ().sprite = FetchSprite (okBtn);
 				}
 				if (child.name.Equals ("Later")) {
-					var _child = child.GetComponent<Image> ();
-					_child.sprite = FetchSprite (laterBtn);
+					child.GetComponent<Image> ().sprite = FetchSprite (laterBtn);
 				}
 			}
 		}

@@ -89,7 +89,6 @@ namespace Core.Enitites.Character {
 		}
 
 		public virtual void CopyStateTo(IState toState) {
-			IOCharacterState state = toState as IOCharacterState;
 		}
 
 		public virtual void CopyStateFrom(IState newState) {
@@ -106,12 +105,12 @@ namespace Core.Enitites.Character {
 			}
 		}
 
-		public override bool OnHandleInteractor(IEntity intercator) {
+		public override bool OnHandleInteractor(IEntity interactor) {
 			// While on a palette, the character accepts no interactor.
 			if (Parent && Parent.id == ID.PALETTE)
 				return false;
-			if (base.OnHandleInteractor(intercator)) {
-				switch (intercator.id) {
+			if (base.OnHandleInteractor(interactor)) {
+				switch (interactor.id) {
 					case ID.CHAIR: {
 						stateManager.SetState(STATE_SIT);
 						break;
