@@ -43,8 +43,7 @@ public class PlayerInfo
 		PlayerPrefs.SetString(pref_userID, userID);
 		PlayerPrefs.SetString(pref_firstLaunchTime, firstLaunchTime.ToString());
 		PlayerPrefs.SetString(pref_firstLaunchVersion, firstLaunchVersion);
-		// The stored current launch becomes the last launch. Example: stored current 1.0, app now
-		// 1.1, so the last pref becomes 1.0 and the current pref 1.1.
+		// The stored current launch becomes the last launch.
 		PlayerPrefs.SetString(pref_lastLaunchTime, currentLaunchTime.ToString());
 		PlayerPrefs.SetString(pref_lastLaunchVersion, currentLaunchVersion);
 

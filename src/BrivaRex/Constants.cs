@@ -1,8 +1,5 @@
 namespace BrivaRex
 {
-    /// <summary>
-    /// With PPU 100, a 200-pixel sprite spans 2 world units.
-    /// </summary>
     public static class Constants
     {
         /// <summary>

@@ -147,7 +147,6 @@ namespace Core
                 if (open)
                 {
                     float rCount = PlayerPrefs.GetFloat(RATEUS_COUNT, 0);
-                    // Pre-increment stores the new value, e.g. 0 becomes 1.
                     PlayerPrefs.SetFloat(RATEUS_COUNT, ++rCount);
                     Application.OpenURL("market://details?id=" + Application.identifier);
                 }

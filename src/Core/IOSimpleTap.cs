@@ -99,8 +99,7 @@ namespace Core {
 			return true;
 		}
 		/// <summary>
-		/// Wraps the index: with 3 states, 2 + 1 becomes 0. With totalStates at zero, the index is
-		/// never wrapped.
+		/// Wraps the index; with totalStates at zero, the index is never wrapped.
 		/// </summary>
 		protected void UpdateState() {
 			if(totalStates > 0) {

@@ -33,7 +33,7 @@ namespace FireStation
         {
             Vector3 newPos = transform.position;
             // Centres the collider on the given bottom: half the cached height up, less the
-            // collider offset. Bottom 1, height 2, offset 0.5 gives y = 1.5.
+            // collider offset.
             newPos.y = bottomInWorld + height / 2 - MainCollider.offset.y;
             return newPos;
         }

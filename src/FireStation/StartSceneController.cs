@@ -49,7 +49,6 @@ namespace FireStation
                 int lastFrameCount = Time.frameCount;
                 float lastTime = Time.realtimeSinceStartup;
                 yield return new WaitForSeconds(frequency);
-                // Real time is unaffected by timeScale: 60 frames over 1.0 s gives "FPS: 60".
                 float timeSpan = Time.realtimeSinceStartup - lastTime;
                 int frameCount = Time.frameCount - lastFrameCount;
                 fps = string.Format("FPS: {0}", Mathf.RoundToInt(frameCount / timeSpan));

@@ -11,9 +11,6 @@ namespace BrivaRex.MoreApps
         public XmlContent() {
         }
 
-    /// <summary>
-    /// Null fields concatenate as empty text, so this works on partly filled entries.
-    /// </summary>
     public override string ToString() {
       return  "priority = " + priority + " scale = " + scale + " align = " + align + " button = " + buttonDownloadLink +" click = "+ buttonClickLink;
       

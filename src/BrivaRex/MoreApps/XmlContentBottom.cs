@@ -9,9 +9,6 @@ namespace BrivaRex.MoreApps
     public XmlContentBottom() {
     }
 
-    /// <summary>
-    /// Null links concatenate as empty text, so this never throws.
-    /// </summary>
     public override string ToString() {
       return  "button = " + buttonDownloadLink +" click = "+ buttonClickLink;
       

@@ -45,8 +45,7 @@ namespace Core.Enitites
 
 			RestPoint rp = interactee.GetComponent<RestPoint> ();
 			if (rp) {
-				// The interactee's own offset shifts it further, e.g. a RestPoint of (0, 0.3)
-				// seats it 0.3 lower.
+				// The interactee's own offset shifts it further.
 				localPoint -= (Vector3)rp.restPoint;
 			}
 

@@ -7,9 +7,6 @@ namespace BrivaRex.Analytics.Flurry
     /// </summary>
     public enum LogLevel
     {
-        /// <summary>
-        /// Members take the values 0 upward, so reordering changes them; None is the default.
-        /// </summary>
         None,
         CriticalOnly,
         Debug,
@@ -21,9 +18,6 @@ namespace BrivaRex.Analytics.Flurry
     /// </summary>
     public enum EventRecordStatus
     {
-        /// <summary>
-        /// Failed is 0, so an unset status reads as failure.
-        /// </summary>
         Failed,
         Recorded,
         UniqueCountExceeded,

@@ -66,8 +66,7 @@ namespace BrivaRex.UI.RateUs
 		}
 
 		/// <summary>
-		/// Elastic ease-out; value is progress in 0..1. With start 0.5, end 1, value 0.1 it returns
-		/// 1.125, overshooting before settling.
+		/// Elastic ease-out; value is progress in 0..1.
 		/// </summary>
 		public static float EaseOutElastic (float start, float end, float value)
 		{

@@ -35,8 +35,7 @@ namespace Core.Enitites.Character {
             Vector3 pos = spectRestPoint;
             RestPoint restPoint = interactee.GetComponent<RestPoint>();
             if (restPoint) {
-                // Subtracting the item's own anchor lines it up with the rest point. Rest point
-                // (0,1,0) minus anchor (0,0.25) gives (0,0.75,0).
+                // Subtracting the item's own anchor lines it up with the rest point.
                 pos -= (Vector3)restPoint.restPoint;
             }
             interactee.MoveTo(pos, null, true);
